@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SMGameEnvironment
+{
+
+	public SMGameEnvironment ()
+	{
+	}
+}
