@@ -18,7 +18,7 @@ public class CoinStore : MonoBehaviour
             for (var i = 6; i <= 6; i++)
             {
                 var product = Purchase.all[i];
-                if (product.type != Purchase.Type.Coin)
+                if (product.type != MoneyType.Coin)
                     continue;
 
                 var itemobject = Instantiate(_itemPrefab) as GameObject;

@@ -559,11 +559,6 @@ public class SingleModelController: GameController
 	}
 
 	/// <summary>
-	/// The is time out.
-	/// </summary>
-	bool _isTimeOut;
-
-	/// <summary>
 	/// 超时
 	/// </summary>
 	public virtual void TimeOut()
