@@ -16,6 +16,10 @@ public static partial class Scenes
         registered = true;
         Host.RegisterScene("Global", Global);
         Host.RegisterScene("Start", Start);
+        Host.RegisterScene("Loading", Loading);
+        Host.RegisterScene("Menu", Menu);
+        Host.RegisterScene("Level", Level);
+        for (int n = 1; n <= 5; n++) { int court = n; Host.RegisterScene("S" + n, () => Court(court)); }
     }
 
     // ---- helpers: how the editor would have made each kind of object ----

@@ -157,7 +157,7 @@ namespace UnityEngine
             try
             {
                 copy = CloneTree(src, map, made);
-                foreach (var pair in map)
+                foreach (var pair in new List<KeyValuePair<object, object>>(map))
                     if (pair.Key is Component c && !(c is Transform)) CopyFields(c, pair.Value, map);
                 copy.name = src.name + "(Clone)";
                 copy.transform.SetParent(parent, false);
