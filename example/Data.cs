@@ -6,6 +6,7 @@ public static partial class Scenes
 {
     static void SoundClips(GameSoundController s)
     {
+        s._audioSource = s.gameObject.AddComponent<AudioSource>();
         s._buttonClip = new AudioClip("button");
         s._startClip = new AudioClip("start");
         s._jumpClips = new[] { new AudioClip("jump0"), new AudioClip("jump1"), new AudioClip("jump2") };
@@ -25,6 +26,7 @@ public static partial class Scenes
 
     static void MusicClips(GameBMGController m)
     {
+        m._audioSource = m.gameObject.AddComponent<AudioSource>();
         m._outGameClip = new AudioClip("music_out_game");
         m._inGameClip = new AudioClip("music_in_game");
         m._searchingClip = new AudioClip("music_searching");

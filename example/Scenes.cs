@@ -80,7 +80,6 @@ public static partial class Scenes
         global.AddComponent<GameManager>();
         global.AddComponent<GameSceneManager>();
         global.AddComponent<MainMenuManager>();
-        global.AddComponent<AudioSource>();
         SoundClips(global.AddComponent<GameSoundController>());
         MusicClips(global.AddComponent<GameBMGController>());
         global.AddComponent<GameSDKManager>();

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A button's cooldown: while it runs the button cannot be pressed and the text shows the time
-/// left ("mm:ss"); at the end both are as they were.
+/// left ("mm:ss"); at the end the button is back and the text empty.
 /// </summary>
 public class CDManager : MonoBehaviour {
     public Button _button;
@@ -12,38 +12,19 @@ public class CDManager : MonoBehaviour {
     public float _cdTime = 60;
 
     private float _leftTime;
-    private bool _isInCD;
-    private string _text;
 
     public void StartCD()
     {
-        if( !_isInCD )
-            _text = _timeText.text;
-        _isInCD = true;
         _leftTime = _cdTime;
-        _button.interactable = false;
-        ShowTime();
+        Update();
     }
 
     void Update()
     {
-        if( !_isInCD )
-            return;
         // Real time, whatever the time scale.
-        _leftTime -= Time.unscaledDeltaTime;
-        if( _leftTime > 0 )
-        {
-            ShowTime();
-            return;
-        }
-        _isInCD = false;
-        _button.interactable = true;
-        _timeText.text = _text;
-    }
-
-    void ShowTime()
-    {
-        int left = (int)System.Math.Ceiling( _leftTime );
-        _timeText.text = string.Format( "{0:00}:{1:00}", left / 60, left % 60 );
+        _leftTime = Mathf.Max( 0, _leftTime - Time.unscaledDeltaTime );
+        int left = Mathf.CeilToInt( _leftTime );
+        _button.interactable = left == 0;
+        _timeText.text = left == 0 ? "" : string.Format( "{0:00}:{1:00}", left / 60, left % 60 );
     }
 }

@@ -13,18 +13,9 @@ public class EnergyAssistant : MonoBehaviour {
     // Seconds for one energy to come back.
     public int _recoverSeconds = 600;
 
-    const string CountKey = "Energy_Count";
-    // DateTime.UtcNow.Ticks, as a string, when the countdown to the next energy started.
-    const string TimeKey = "Energy_Time";
-
     void Awake()
     {
         share = this;
-    }
-
-    void Update()
-    {
-        Recover();
     }
 
     public int EnergyCount
@@ -32,22 +23,19 @@ public class EnergyAssistant : MonoBehaviour {
         get
         {
             Recover();
-            return PlayerPrefs.GetInt( CountKey, energyMax );
+            return PlayerPrefs.GetInt( "Energy_Count", energyMax );
         }
     }
 
     /// <summary>
-    /// Adds count energy; a negative count spends it (never below 0). Dropping below the maximum
-    /// starts the countdown.
+    /// Adds count energy; a negative count spends it. Spending from full starts the countdown.
     /// </summary>
     public void AddEnergy( int count )
     {
-        Recover();
-        int now = PlayerPrefs.GetInt( CountKey, energyMax );
-        int next = Math.Max( 0, now + count );
-        PlayerPrefs.SetInt( CountKey, next );
-        if( next < energyMax && now >= energyMax )
-            PlayerPrefs.SetString( TimeKey, DateTime.UtcNow.Ticks.ToString() );
+        int now = EnergyCount;
+        if( now >= energyMax )
+            StartTime = DateTime.UtcNow;
+        PlayerPrefs.SetInt( "Energy_Count", Math.Max( 0, now + count ) );
     }
 
     public bool IsInCD()
@@ -56,46 +44,32 @@ public class EnergyAssistant : MonoBehaviour {
     }
 
     /// <summary>
-    /// Time left to the next energy, "mm:ss"; "00:00" when full.
+    /// Time left to the next energy, "mm:ss".
     /// </summary>
     public string GetTimeStr()
     {
-        if( !IsInCD() )
-            return "00:00";
-        double passed = ( DateTime.UtcNow - GetStartTime() ).TotalSeconds;
-        int left = (int)Math.Ceiling( _recoverSeconds - passed );
+        Recover();
+        int left = (int)Math.Ceiling( _recoverSeconds - ( DateTime.UtcNow - StartTime ).TotalSeconds );
         return string.Format( "{0:00}:{1:00}", left / 60, left % 60 );
     }
 
-    DateTime GetStartTime()
+    // When the countdown to the next energy started (UTC ticks in PlayerPrefs).
+    DateTime StartTime
     {
-        long ticks;
-        if( !long.TryParse( PlayerPrefs.GetString( TimeKey, "" ), out ticks ) )
-            ticks = DateTime.UtcNow.Ticks;
-        return new DateTime( ticks, DateTimeKind.Utc );
+        get { return new DateTime( long.Parse( PlayerPrefs.GetString( "Energy_Time", "0" ) ), DateTimeKind.Utc ); }
+        set { PlayerPrefs.SetString( "Energy_Time", value.Ticks.ToString() ); }
     }
 
     /// <summary>
-    /// Gives back the energy whose time has come and moves the countdown start on by as many
-    /// intervals.
+    /// Gives back the energy whose time has come and moves the countdown on by as many intervals.
     /// </summary>
     void Recover()
     {
-        int count = PlayerPrefs.GetInt( CountKey, energyMax );
-        if( count >= energyMax )
+        int count = PlayerPrefs.GetInt( "Energy_Count", energyMax );
+        int gained = (int)( ( DateTime.UtcNow - StartTime ).TotalSeconds / _recoverSeconds );
+        if( count >= energyMax || gained <= 0 )
             return;
-        DateTime start = GetStartTime();
-        DateTime now = DateTime.UtcNow;
-        // A missing time, or one ahead of the clock, starts the countdown now.
-        if( !PlayerPrefs.HasKey( TimeKey ) || start > now )
-        {
-            PlayerPrefs.SetString( TimeKey, now.Ticks.ToString() );
-            return;
-        }
-        int gained = (int)( ( now - start ).TotalSeconds / _recoverSeconds );
-        if( gained <= 0 )
-            return;
-        PlayerPrefs.SetInt( CountKey, Math.Min( energyMax, count + gained ) );
-        PlayerPrefs.SetString( TimeKey, start.AddSeconds( (double)gained * _recoverSeconds ).Ticks.ToString() );
+        PlayerPrefs.SetInt( "Energy_Count", Math.Min( energyMax, count + gained ) );
+        StartTime = StartTime.AddSeconds( (double)gained * _recoverSeconds );
     }
 }

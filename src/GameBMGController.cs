@@ -7,7 +7,6 @@ using UnityEngine;
 public class GameBMGController : MonoBehaviour {
     public static GameBMGController share;
 
-    // Source the music plays through; one is added on this object when none is set.
     public AudioSource _audioSource;
 
     public AudioClip _outGameClip;
@@ -17,8 +16,6 @@ public class GameBMGController : MonoBehaviour {
     void Awake()
     {
         share = this;
-        if( _audioSource == null )
-            _audioSource = gameObject.AddComponent<AudioSource>();
     }
 
     void Update()
@@ -37,9 +34,7 @@ public class GameBMGController : MonoBehaviour {
     /// </summary>
     void Play( AudioClip clip )
     {
-        if( clip == null || !GlobalData.share.IsBMGOn() )
-            return;
-        if( _audioSource.clip == clip && _audioSource.isPlaying )
+        if( !GlobalData.share.IsBMGOn() || _audioSource.clip == clip && _audioSource.isPlaying )
             return;
         _audioSource.clip = clip;
         _audioSource.loop = true;

@@ -7,7 +7,6 @@ using UnityEngine;
 public class GameSoundController : MonoBehaviour {
     public static GameSoundController share;
 
-    // Source the clips play through; one is added on this object when none is set.
     public AudioSource _audioSource;
 
     public AudioClip _buttonClip;
@@ -30,19 +29,17 @@ public class GameSoundController : MonoBehaviour {
     void Awake()
     {
         share = this;
-        if( _audioSource == null )
-            _audioSource = gameObject.AddComponent<AudioSource>();
     }
 
     public void PlayButton() { Play( _buttonClip ); }
     public void PlayStart() { Play( _startClip ); }
-    public void PlayJump( int index ) { Play( Pick( _jumpClips, index ) ); }
-    public void PlayFinding( int index ) { Play( Pick( _findingClips, index ) ); }
+    public void PlayJump( int index ) { Play( _jumpClips[index] ); }
+    public void PlayFinding( int index ) { Play( _findingClips[index] ); }
     public void PlayGetCoins() { Play( _getCoinsClip ); }
     public void PlayVictory() { Play( _victoryClip ); }
     public void PlayDefeat() { Play( _defeatClip ); }
     public void PlayShootBall() { Play( _shootBallClip ); }
-    public void PlayCheers( int index ) { Play( Pick( _cheersClips, index ) ); }
+    public void PlayCheers( int index ) { Play( _cheersClips[index] ); }
     public void PlayTimeAlert() { Play( _timeAlertClip ); }
     public void PlayEnd() { Play( _endClip ); }
     public void PlayBegin() { Play( _beginClip ); }
@@ -50,20 +47,9 @@ public class GameSoundController : MonoBehaviour {
     public void PlayComboFire() { Play( _comboFireClip ); }
     public void HoopBonusShow() { Play( _hoopBonusClip ); }
 
-    /// <summary>
-    /// The clip at index, clamped into the array; null for an empty array.
-    /// </summary>
-    AudioClip Pick( AudioClip[] clips, int index )
-    {
-        if( clips == null || clips.Length == 0 )
-            return null;
-        return clips[Mathf.Clamp( index, 0, clips.Length - 1 )];
-    }
-
     void Play( AudioClip clip )
     {
-        if( clip == null || !GlobalData.share.IsAudioOn() )
-            return;
-        _audioSource.PlayOneShot( clip );
+        if( GlobalData.share.IsAudioOn() )
+            _audioSource.PlayOneShot( clip );
     }
 }

@@ -61,9 +61,12 @@ public class RewardCore : MonoBehaviour
     void Awake()
     {
         share = this;
-        // Loads from the backing fields so that no PlayerPrefs write happens during startup.
+        // Loads from the backing fields; counts saved on another day (每日) start again at 0.
         _coinVideoTimes = PlayerPrefs.GetInt("CoinVideoTimes",0);
         _cashVideoTimes = PlayerPrefs.GetInt("CashVideoTimes",0);
+        string today = System.DateTime.Today.ToString("yyyyMMdd");
+        if (PlayerPrefs.GetString("VideoTimesDay", today) != today) CoinVideoTimes = CashVideoTimes = 0;
+        PlayerPrefs.SetString("VideoTimesDay", today);
     }
 
     // Use this for initialization
