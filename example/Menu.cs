@@ -1,4 +1,5 @@
-// The host's part: the "Menu" scene (main menu, its panels, money bar, shop) and the "Loading" scene.
+// The host's part: the "Menu" scene (main menu, its panels, money bar, shop, dialogs), the
+// "Loading" scene and the "Level" scene's reward center.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,7 +12,7 @@ public static partial class Scenes
         var menu = Go("MenuManager", canvas).AddComponent<PanelManager>();
         var core = Go("MenuSceneCore").AddComponent<MenuSceneCore>();
         core._menuManager = menu;
-        core._mainMenu = Panel(canvas, "Panel_Main");
+        core._mainMenu = Panel(canvas, "Panel_Main", false, PanelController("MenuPanel"));
         var main = core._mainMenu.transform;
         var journey = Btn(main, "Journey", null, null);
         journey.onClick.AddListener(() => GameSceneManager.share.GotoLevelScene(-1, -1));
@@ -20,7 +21,34 @@ public static partial class Scenes
         ClassicPanels(canvas, menu, core, main);
         ChampionshipPanels(canvas, menu, core, main);
         MoneyBar(canvas);
-        Shop(canvas, ads);
+        var shop = Shop(canvas, ads);
+        Btn(main, "Shop", shop.gameObject, "SetActive", true).onClick.AddPersistentListener(shop, "OpenPanel", 0);
+        Dialogs(canvas, main);
+    }
+
+    /// <summary>The rate dialog (its Rate shows a thank-you message) and the exit confirmation.</summary>
+    static void Dialogs(Transform canvas, Transform main)
+    {
+        var rate = Go("RateDialog", canvas).AddComponent<RateDialog>();
+        rate.gameObject.SetActive(false);
+        Label(rate.transform, "Text", "Enjoying the game? Rate us!");
+        var rateBtn = Btn(rate.transform, "Rate", rate, "RateBtnCallback");
+        Btn(rate.transform, "Close", rate, "CloseBtnCallback");
+        Btn(main, "RateUs", rate.gameObject, "SetActive", true);
+
+        var message = Go("MessageDialog", canvas).AddComponent<MessageDialog>();
+        message.gameObject.SetActive(false);
+        message.dialog = Picture(message.transform, "Dialog", "message_box");
+        message.dialog.transform.localPosition = new Vector3(0, -1200, 0);
+        message.message = Label(message.dialog.transform, "Message", "Thanks for rating!");
+        rateBtn.onClick.AddPersistentListener(message.gameObject, "SetActive", true);
+
+        var confirm = Go("ConfirmDialog", canvas).AddComponent<ConfirmDialog>();
+        confirm.gameObject.SetActive(false);
+        confirm._content = Label(confirm.transform, "Content", "Quit the game?");
+        Btn(confirm.transform, "Confirm", confirm, "ConfirmCallback").onClick.AddListener(() => GameSDKManager.share.ExitGame());
+        Btn(confirm.transform, "Cancel", confirm, "CancelCallBack");
+        Btn(main, "Exit", confirm.gameObject, "SetActive", true);
     }
 
     public static void Loading()
@@ -36,7 +64,52 @@ public static partial class Scenes
         var ads = Go("AdsManager", null, typeof(MyAdsManager));
         var menu = Go("MenuManager", canvas).AddComponent<PanelManager>();
         JourneyPanels(canvas, menu, ads);
+        RewardCenterPanel(canvas, menu, ads);
         MoneyBar(canvas);
         Shop(canvas, ads);
+    }
+
+    /// <summary>The reward center (a coin and a cash video, each with its cooldown), its entry and core.</summary>
+    static void RewardCenterPanel(Transform canvas, PanelManager menu, GameObject ads)
+    {
+        var panel = Panel(canvas, "RewardCenter");
+        var center = panel.gameObject.AddComponent<RewardCenter>();
+        var t = center.transform;
+        center.adsObject = ads;
+        center._timeReward = 100;
+        center._videoReward = 5;
+        center._hasVideoSprite = new[] { new Sprite("coin_video"), new Sprite("cash_video") };
+        center._noVideoSprite = new Sprite("no_video");
+        center._masks = new GameObject[2];
+        center._timeRewardButton = VideoButton(t, "CoinVideo", center, "TimeRewardButtonCallback", out center._timeRewardText, out center._freeCoinCD, out center._masks[0]);
+        center._videoButton = VideoButton(t, "CashVideo", center, "VideoRewardButtonCallback", out center._videoRewardText, out center._videoCD, out center._masks[1]);
+        Btn(t, "Close", center, "CloseDialog");
+        center._coinPrefab = Icon("Coin", "coin");
+        center._cashPrefab = Icon("CashIcon", "cash");
+
+        var core = Go("RewardCore").AddComponent<RewardCore>();
+        core.coinCD = center._freeCoinCD;
+        core.cashCD = center._videoCD;
+        core.coinVideoMaxTimes = 3;
+        core.cashVideoMaxTimes = 2;
+        var entry = Btn(canvas, "RewardEntry", panel.gameObject, "SetActive", true);
+        entry.image.sprite = new Sprite("reward_center");
+        core.rewardEntry = entry.gameObject;
+
+        var scene = Go("LevelScene").AddComponent<LevelScene>();
+        scene.panelMgr = menu;
+        scene.rewardCenter = panel;
+    }
+
+    static Button VideoButton(Transform parent, string name, RewardCenter center, string method, out Text amount, out CDManager cd, out GameObject mask)
+    {
+        var b = Btn(parent, name, center, method);
+        amount = Label(b.transform, "Amount");
+        mask = Picture(b.transform, "VideoMark", "video_mark").gameObject;
+        cd = b.gameObject.AddComponent<CDManager>();
+        cd._button = b;
+        cd._timeText = Label(b.transform, "CD");
+        cd._cdTime = 30;
+        return b;
     }
 }

@@ -12,18 +12,19 @@ public static partial class Scenes
         var shop = shopAnim.gameObject.AddComponent<ShopPanel>();
         var t = shop.transform;
         shop._menuManager = Go("ShopPanelManager", t).AddComponent<PanelManager>();
-        shop._mainMenu = Panel(t, "Panel_Main");
-        shop._coinPanel = Panel(t, "Panel_Gold");
-        shop._cashPanel = Panel(t, "Panel_Cash");
-        shop._ballPanel = Panel(t, "Panel_Ball");
-        shop._energyPanel = Panel(t, "Panel_Energy");
+        var title = Picture(t, "Title");
+        shop._mainMenu = Tab(t, "Panel_Main", title, "title_shop");
+        shop._coinPanel = Tab(t, "Panel_Gold", title, "title_coins");
+        shop._cashPanel = Tab(t, "Panel_Cash", title, "title_cash");
+        shop._ballPanel = Tab(t, "Panel_Ball", title, "title_balls");
+        shop._energyPanel = Tab(t, "Panel_Energy", title, "title_energy");
         Btn(shop._mainMenu.transform, "Coins", shop, "OpenPanel", 1);
         Btn(shop._mainMenu.transform, "Cash", shop, "OpenPanel", 2);
         Btn(shop._mainMenu.transform, "Balls", shop, "OpenPanel", 3);
         Btn(shop._mainMenu.transform, "Energy", shop, "OpenPanel", 4);
         Btn(t, "Return", shop, "Return");
-        shop._coinPrefab = Host.Prefab("Coin", p => p.AddComponent<Image>().sprite = new Sprite("coin"));
-        shop._cashPrefab = Host.Prefab("CashIcon", p => p.AddComponent<Image>().sprite = new Sprite("cash"));
+        shop._coinPrefab = Icon("Coin", "coin");
+        shop._cashPrefab = Icon("CashIcon", "cash");
 
         var store = Go("CoinStore", shop._coinPanel.transform).AddComponent<CoinStore>();
         store.adsObject = ads;
@@ -38,6 +39,22 @@ public static partial class Scenes
             Btn(p.transform, "Buy", item, "Buy");
         });
         return shop;
+    }
+
+    /// <summary>A shop tab, whose ShopTitle shows its title on the shop's title image.</summary>
+    static Animator Tab(Transform shop, string name, Image title, string sprite)
+    {
+        var tab = Panel(shop, name);
+        var shopTitle = tab.gameObject.AddComponent<ShopTitle>();
+        shopTitle._titleImage = title;
+        shopTitle._titleSprite = new Sprite(sprite);
+        return tab;
+    }
+
+    /// <summary>The icon prefab a recharge effect drops.</summary>
+    static GameObject Icon(string name, string sprite)
+    {
+        return Host.Prefab(name, p => p.AddComponent<Image>().sprite = new Sprite(sprite));
     }
 
     /// <summary>The money bar: coins, cash, energy and its countdown, and the three add buttons.</summary>
