@@ -15,6 +15,7 @@ public class GameController : MonoBehaviour
     /// </summary>
     public static Action<bool> EventGameStart = (isStart) => { };
 
+    // TIME: the round counts seconds; otherwise it counts balls.
     public GameModel _gameModel;
     // Tips shown when the hoop bonus appears and when one is collected.
     public GameObject _bonusActiveTip;
@@ -23,7 +24,9 @@ public class GameController : MonoBehaviour
     public int _videoReliveMax = 1;
 
     protected bool _isGameStart;
+    // True while shooting is not allowed by the clock: before the countdown ends and after the end.
     protected bool _isTimeOut;
+    // Goals in a row.
     protected int _combs;
     protected int _videoReliveTimes;
     // Seconds after the hoop bonus hid before it shows again.
@@ -40,18 +43,28 @@ public class GameController : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// Starts (or restarts) a round; the subclasses reset their own state on top.
+    /// </summary>
     public virtual void StartGame()
     {
+        _combs = 0;
     }
 
     public virtual void GameOver()
     {
     }
 
+    /// <summary>
+    /// Draws how long the hoop bonus stays hidden.
+    /// </summary>
     public virtual void ResetHoopBonusCondition()
     {
     }
 
+    /// <summary>
+    /// The hoop bonus was hidden.
+    /// </summary>
     public virtual void HoopHide()
     {
     }

@@ -52,7 +52,7 @@ public class SingleExtraUIManager : MonoBehaviour {
             SingleModelController single = (SingleModelController)GameController.share;
             if (single != null)
             {
-                GameSDKManager.share.UmengOnEventValue("video", "Relive", "" + single.GetCurrentLevel().id, 1);
+                GameSDKManager.share.UmengOnEventValue("video", "Relive", "" + single.GetCurrentLevel()?.id, 1);
             }
           }
           waitingForReward = false;
@@ -78,6 +78,7 @@ public class SingleExtraUIManager : MonoBehaviour {
         }
         _costText.text = _extraCost.ToString();
         _updateTime = _stayTime;
+        StartCoroutine(Timer(0.1f));
 
 		// The video option needs both an available ad and relives not yet exhausted; Use repeats
 		// this check when deciding.

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's components and assets: Animator (with host-made controllers whose
 // state follows the "Open" bool and which send animation events), Camera, Physics (floor only),
-// Rigidbody, ParticleSystem, AudioSource, and the Sprite, Material and AudioClip assets.
+// Rigidbody, Renderer, ParticleSystem, AudioSource, and the Sprite, Material and AudioClip assets.
 using System;
 using System.Collections.Generic;
 
@@ -123,6 +123,9 @@ namespace UnityEngine
             transform.position += velocity * dt;
         }
     }
+
+    public class Renderer : Component { public Material material; }
+    public class MeshRenderer : Renderer { }
 
     public class ParticleSystem : Component
     {
