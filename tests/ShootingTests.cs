@@ -16,11 +16,11 @@ public class ShootingTests : GameTest
     static string Text(string path) { return Host.Find(path).GetComponent<Text>().text; }
 
     /// <summary>A returning player picks the mode on the single-player page; runs to the end of the countdown.</summary>
-    static void Enter(string mode, int seed = 1)
+    static void Enter(string mode)
     {
         Boot();
         PlayerPrefs.SetInt("New_Guide", 0);
-        Random.InitState(seed);
+        Random.InitState(1);
         Tap("Canvas/Play");
         Tap("Canvas/Panel_Main/SinglePlayer");
         Tap("Canvas/Panel_Single/" + mode);
