@@ -44,6 +44,7 @@ public static partial class Scenes
         public EnergyBar energy;
         public GameObject bonusActiveTip, bonusGetTip;
         public LevelTargetPanel levelTarget;
+        public GameObject levelDetail;
 
         public void Wire(SingleModelController c, GamePlayer player)
         {
@@ -63,6 +64,7 @@ public static partial class Scenes
             c._bonusActiveTip = bonusActiveTip;
             c._bonusGetTip = bonusGetTip;
             c._levelTargetPanel = levelTarget;
+            c._levelStartPanelPrefab = levelDetail;
         }
 
         /// <summary>One mode's controller under the single controller, off until chosen.</summary>
@@ -84,7 +86,7 @@ public static partial class Scenes
     /// <summary>HUD, count-down, plus-score pop-up, extra offer, game over, pause and the level and mission panels.</summary>
     static CourtUI CourtPanels(Transform canvas, PanelManager menu, GameObject ads)
     {
-        var ui = new CourtUI { menu = menu };
+        var ui = new CourtUI { menu = menu, levelDetail = LevelDetailPrefab() };
         ui.hud = Panel(canvas, "HUD");
         var hud = ui.hud.gameObject.AddComponent<SingleMainMenu>();
         var h = hud.transform;

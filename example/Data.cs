@@ -55,8 +55,8 @@ public static partial class Scenes
 
         var tasks = Go("Tasks", global).transform;
         Go("Task1", tasks).AddComponent<Task>().profile = new TaskProfile { mode = SingleType.TIME_ATTACK, targetType = TaskTargetType.GoalsAtLeast, target = 1, bonusType = TaskBonusType.Coin, bonusCount = 100, skipCost = 50 };
-        Go("Task2", tasks).AddComponent<Task>().profile = new TaskProfile { mode = SingleType.ARCADE, targetType = TaskTargetType.ScoreAtLeast, target = 10, bonusType = TaskBonusType.Cash, bonusCount = 5, skipCost = 100 };
-        Go("Task3", tasks).AddComponent<Task>().profile = new TaskProfile { mode = SingleType.CHALLENGE, targetType = TaskTargetType.ClearGoalsAtLeast, target = 2, bonusType = TaskBonusType.Coin, bonusCount = 300, skipCost = 150 };
+        Go("Task2", tasks).AddComponent<Task>().profile = new TaskProfile { mode = SingleType.ARCADE, targetType = TaskTargetType.ScoreAtLeast, target = 10, bonusType = TaskBonusType.Cash, bonusCount = 5, skipCost = 200 };
+        Go("Task3", tasks).AddComponent<Task>().profile = new TaskProfile { mode = SingleType.CHALLENGE, targetType = TaskTargetType.FailedShots, target = 2, bonusType = TaskBonusType.Coin, bonusCount = 300, skipCost = 150 };
 
         var purchases = Go("Purchases", global).transform;
         AddPurchase(purchases, "cash_small", MoneyType.Cash, 0.99f, 10, 12);

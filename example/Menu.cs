@@ -63,10 +63,10 @@ public static partial class Scenes
         var canvas = Canvas().transform;
         var ads = Go("AdsManager", null, typeof(MyAdsManager));
         var menu = Go("MenuManager", canvas).AddComponent<PanelManager>();
-        JourneyPanels(canvas, menu, ads);
         RewardCenterPanel(canvas, menu, ads);
         MoneyBar(canvas);
         Shop(canvas, ads);
+        JourneyPanels(canvas, menu, ads);
     }
 
     /// <summary>The reward center (a coin and a cash video, each with its cooldown), its entry and core.</summary>

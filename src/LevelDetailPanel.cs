@@ -137,6 +137,7 @@ public class LevelDetailPanel : MonoBehaviour {
             GameManager.share.sceneID = ( int ) _profile.singleType;
             GameManager.share.singleTargetType = SingleTargetType.Level;
             GameManager.share.currentLevel = _profile;
+            GameManager.share.currentTask = null;
             GameSceneManager.share.Loading ( "S" + GameManager.share.sceneID );
         }
     }

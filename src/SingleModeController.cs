@@ -5,6 +5,7 @@ using UnityEngine;
 /// (_gameModel TIME) counts _gameTime seconds, a ball mode _ballCount balls. A round that runs out
 /// (or misses, where a miss ends it) opens the extra offer; its relive adds time or balls and
 /// counts down again; game over keeps the record, credits the reward and opens the game over panel.
+/// A journey level opens its mission display first and ends at its success or failure instead.
 /// </summary>
 public class SingleModeController : SingleModelController
 {
@@ -34,7 +35,11 @@ public class SingleModeController : SingleModelController
         _rewardCond.ResetCond();
         LeftTime = _gameTime;
         LeftBall = _ballCount;
-        Play();
+        // A level shows its goal first: the mission display holds the game until its Play.
+        if (_isLevelMode)
+            _menuManager.OpenSubPanel(_missionDisplay);
+        else
+            Play();
     }
 
     public override void BallShoot()
@@ -64,9 +69,17 @@ public class SingleModeController : SingleModelController
             TimeOut();
     }
 
+    /// <summary>
+    /// A level that runs out fails, except a "failed shots" one, which it finishes.
+    /// </summary>
     public override void TimeOutDoSomething()
     {
-        _menuManager.OpenSubPanel(_extraMenu);
+        if (!_isLevelMode)
+            _menuManager.OpenSubPanel(_extraMenu);
+        else if (curLevel.targetType == LevelTargetType.FailedShots)
+            LevelFinished();
+        else
+            LevelFailed();
     }
 
     public override void Relive(int extra, bool isVideo = false)

@@ -847,12 +847,12 @@ public class SingleModelController: GameController
 				if (_player.hoopBonus[4] >= target)
 					LevelFinished();
 				break;
-			// For levels, reaching the miss count finishes the level, the opposite of
-			// TaskChecking.
+			// Reaching the miss count fails the level, as in TaskChecking; a round that runs out
+			// without it failing finishes it.
 			case LevelTargetType.FailedShots:
 				result = _player.Shots - _player.Goals;
 				if (_player.Shots - _player.Goals >= target)
-					LevelFinished();
+					LevelFailed();
 				break;
 		}
 		_levelTargetPanel.RefreshTarget(result);
