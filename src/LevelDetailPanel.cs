@@ -114,7 +114,8 @@ public class LevelDetailPanel : MonoBehaviour {
             playButton.interactable = false;
             closeButton.interactable = false;
             energyTag.gameObject.SetActive( true );
-            energyTag.DOMove( energyBg.position, 1 ).SetEase(Ease.OutQuad).SetAutoKill().OnComplete( () => {
+            // Unscaled: a Replay from the pause panel plays it while time is stopped.
+            energyTag.DOMove( energyBg.position, 1 ).SetEase(Ease.OutQuad).SetAutoKill().SetUpdate(true).OnComplete( () => {
                 StartGame();
             });
         }

@@ -155,6 +155,13 @@ public class JourneyTests : GameTest
         Assert.Equal("60", Text("Canvas/HUD/TimePanel/Time"));
         Tap("Canvas/MissionDisplay/Play");
         Assert.True(Host.RunUntil(() => !C.IsTimeOut(), 5));
+        // The pause panel's Replay, with time stopped, opens the detail too.
+        Tap("Canvas/HUD/Pause");
+        Tap("Canvas/Pause/Replay");
+        Tap("Canvas/LevelDetail(Clone)/Play");
+        Host.Run(1.1f);
+        Assert.Equal(2, Energy);
+        Assert.True(Shown("MissionDisplay"));
         Assert.Empty(Host.Errors);
     }
 
