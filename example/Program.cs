@@ -10,6 +10,7 @@ public static class Program
     public static void Main()
     {
         Scenes.RegisterAll();
+        UnityEngine.Random.InitState(1); // a repeatable sample session
         UnityEngine.SceneManagement.SceneManager.LoadScene("Global");
         Host.Run(0.5f);
         Console.WriteLine("scene " + Host.ActiveScene);
