@@ -175,8 +175,7 @@ public static partial class Scenes
         succeed._rewardText = Label(succeed.transform, "Reward");
         succeed._rewardImage = Picture(succeed.transform, "RewardImage");
         succeed._rewardSprite = RewardSprites();
-        succeed.rateDialog = Go("RateDialog", canvas);
-        succeed.rateDialog.SetActive(false);
+        succeed.rateDialog = RateDialog(canvas).gameObject;
         Btn(succeed.transform, "Next", succeed, "Next");
         Btn(succeed.transform, "Menu", succeed, "GoMenu");
 

@@ -29,11 +29,8 @@ public static partial class Scenes
     /// <summary>The rate dialog (its Rate shows a thank-you message) and the exit confirmation.</summary>
     static void Dialogs(Transform canvas, Transform main)
     {
-        var rate = Go("RateDialog", canvas).AddComponent<RateDialog>();
-        rate.gameObject.SetActive(false);
-        Label(rate.transform, "Text", "Enjoying the game? Rate us!");
-        var rateBtn = Btn(rate.transform, "Rate", rate, "RateBtnCallback");
-        Btn(rate.transform, "Close", rate, "CloseBtnCallback");
+        var rate = RateDialog(canvas);
+        var rateBtn = rate.transform.Find("Rate").GetComponent<Button>();
         Btn(main, "RateUs", rate.gameObject, "SetActive", true);
 
         var message = Go("MessageDialog", canvas).AddComponent<MessageDialog>();
@@ -49,6 +46,17 @@ public static partial class Scenes
         Btn(confirm.transform, "Confirm", confirm, "ConfirmCallback").onClick.AddListener(() => GameSDKManager.share.ExitGame());
         Btn(confirm.transform, "Cancel", confirm, "CancelCallBack");
         Btn(main, "Exit", confirm.gameObject, "SetActive", true);
+    }
+
+    /// <summary>The rate dialog, hidden: Rate and Close.</summary>
+    public static RateDialog RateDialog(Transform canvas)
+    {
+        var rate = Go("RateDialog", canvas).AddComponent<RateDialog>();
+        rate.gameObject.SetActive(false);
+        Label(rate.transform, "Text", "Enjoying the game? Rate us!");
+        Btn(rate.transform, "Rate", rate, "RateBtnCallback");
+        Btn(rate.transform, "Close", rate, "CloseBtnCallback");
+        return rate;
     }
 
     public static void Loading()

@@ -52,74 +52,7 @@ public class TaskProfile
     /// </summary>
     public string Describe()
     {
-        string des = string.Empty;
-        string str = " <color=#c3ff55>" + target + "</color> ";
-        switch (targetType)
-        {
-            case TaskTargetType.ScoreAtLeast:
-                des += "Reach score above" + str + "points";
-                break;
-            case TaskTargetType.ScoreExactly:
-                des += "Reach exact score of" + str + "points";
-                break;
-            case TaskTargetType.GoalsAtLeast:
-                des += "Score goals at least" + str + "times";
-                break;
-            case TaskTargetType.ClearGoalsAtLeast:
-                des += "Perfect shot at least" + str + "times";
-                break;
-            case TaskTargetType.HoopGoals:
-                des += "Hit backboard & goals" + str + "times";
-                break;
-            case TaskTargetType.MaxCombos:
-                des += "Score goals" + str + "combos";
-                break;
-            case TaskTargetType.ClearCombos:
-                des += "Perfect shot" + str + "combos";
-                break;
-            case TaskTargetType.Bonus:
-                des += "Score with any bonus effects" + str + "times";
-                break;
-            case TaskTargetType.Bonus_2P:
-                des += "Score a goal with 2 points bonus" + str + "times";
-                break;
-            case TaskTargetType.Bonus_4P:
-                des += "Score a goal with 4 points bonus" + str + "times";
-                break;
-            case TaskTargetType.Bonus_6P:
-                des += "Score a goal with 6 points bonus" + str + "times";
-                break;
-            case TaskTargetType.Bonus_Ball:
-                des += "Score a goal with extra ball bonus" + str + "times";
-                break;
-            case TaskTargetType.Bonus_Time:
-                des += "Score a goal with extra time bonus" + str + "times";
-                break;
-            case TaskTargetType.FailedShots:
-                des += "Failed shoot not more than" + str + "times";
-                break;
-        }
-        switch (mode)
-        {
-            case SingleType.CHALLENGE:
-                des += " in challenge mode";
-                break;
-            case SingleType.ARCADE:
-                des += " in arcade mode";
-                break;
-            case SingleType.TIME_ATTACK:
-                des += " in time attack mode";
-                break;
-            case SingleType.NOT_MISS:
-                des += " in not miss mode";
-                break;
-            case SingleType.FREE_THROW:
-                des += " in free throw mode";
-                break;
-            case SingleType.THREE_POINT:
-                des += " in 3 point mode";
-                break;
-        }
-        return des;
+        // The two goal enums list their kinds in the same order.
+        return new LevelProfile { targetType = (LevelTargetType)targetType, target = target, singleType = mode }.Describe();
     }
 }
