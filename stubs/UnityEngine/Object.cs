@@ -140,8 +140,6 @@ namespace UnityEngine
             foreach (var go in Host.objects.ToArray()) if (go.tag == tag && go.activeInHierarchy) return go;
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public bool CompareTag(string t) { return tag == t; }
     }
 
     public class Component : Object
@@ -154,7 +152,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public bool CompareTag(string t) { return gameObject.tag == t; }
     }
 
     public class Behaviour : Component
@@ -177,7 +174,6 @@ namespace UnityEngine
             }
             return Host.StartCoroutine(this, routine);
         }
-        public void StopCoroutine(Coroutine c) { if (c != null) c.stopped = true; }
         public void StopAllCoroutines() { Host.StopCoroutines(this); }
         public void Invoke(string method, float time) { StartCoroutine(InvokeLater(method, time)); }
         IEnumerator InvokeLater(string method, float time)
@@ -185,7 +181,6 @@ namespace UnityEngine
             yield return new WaitForSeconds(time);
             Host.Send(this, method);
         }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -215,8 +210,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -264,9 +257,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-        public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
-        public void LookAt(Transform target) { LookAt(target.position); }
     }
 
     public class RectTransform : Transform

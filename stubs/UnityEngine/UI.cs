@@ -21,8 +21,6 @@ namespace UnityEngine.Events
             persistent.Add(new PersistentCall { target = target, method = method, argument = argument });
         }
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke()
         {
             foreach (var p in persistent.ToArray())
