@@ -11,8 +11,6 @@ public class ChampionshipTests : GameTest
 
     static ChampionshipsController C { get { return GameController.share as ChampionshipsController; } }
     static CSMatchCore Core { get { return CSMatchCore.share; } }
-    static int Coins { get { return GlobalData.share.GetUserMoney(MoneyType.Coin); } }
-    static string Text(string path) { return Host.Find(path).GetComponent<Text>().text; }
     static bool Removed { get { return GlobalData.share.GetComponent<CSMatchCore>() == null; } }
 
     /// <summary>Play on the bracket: three rounds of these seconds (a quiet opponent), play(round) as each starts.</summary>

@@ -8,8 +8,6 @@ public class ClassicTests : GameTest
     const string View = "Canvas/Panel_Classic/PageView", Card = View + "/ScenePage(Clone)";
 
     static ClassicModelController C { get { return (ClassicModelController)GameController.share; } }
-    static int Coins { get { return GlobalData.share.GetUserMoney(MoneyType.Coin); } }
-    static string Text(string path) { return Host.Find(path).GetComponent<Text>().text; }
 
     /// <summary>A returning player with these coins on the classic cards.</summary>
     static void ToCards(int coins)

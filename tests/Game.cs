@@ -31,6 +31,20 @@ public abstract class GameTest : IDisposable
         Host.Frame();
     }
 
+    /// <summary>A returning player through the start screen's Play to the main menu (draws seeded).</summary>
+    protected static void ToMenu()
+    {
+        PlayerPrefs.SetInt("New_Guide", 0);
+        Boot();
+        UnityEngine.Random.InitState(1);
+        Tap("Canvas/Play");
+        Assert.Equal("Menu", Host.ActiveScene);
+    }
+
+    protected static T Get<T>(string path) { return Host.Find(path).GetComponent<T>(); }
+    protected static string Text(string path) { return Get<UnityEngine.UI.Text>(path).text; }
+    protected static int Coins { get { return GlobalData.share.GetUserMoney(MoneyType.Coin); } }
+
     protected static void Tap(string path)
     {
         var go = Host.Find(path);

@@ -10,9 +10,6 @@ public class JourneyTests : GameTest
     const string Row = "Canvas/Panel_Missions/Content/TaskItem(Clone)/";
     static SingleModeController C { get { return (SingleModeController)GameController.share; } }
     static GamePlayer P { get { return C._player; } }
-    static T Get<T>(string path) { return Host.Find(path).GetComponent<T>(); }
-    static string Text(string path) { return Get<Text>(path).text; }
-    static int Coins { get { return GlobalData.share.GetUserMoney(MoneyType.Coin); } }
     static int Energy { get { return EnergyAssistant.share.EnergyCount; } }
     static int Journey { get { return GlobalData.share.GetCurrentJourneyLevel(); } }
     static bool Shown(string panel) { return Host.Find("Canvas/" + panel) != null; }
@@ -23,14 +20,6 @@ public class JourneyTests : GameTest
         ToMenu();
         Tap("Canvas/Panel_Main/Journey");
         Tap("Canvas/RewardCenter/Close");
-    }
-
-    static void ToMenu()
-    {
-        PlayerPrefs.SetInt("New_Guide", 0);
-        Boot();
-        Random.InitState(1);
-        Tap("Canvas/Play");
     }
 
     /// <summary>Level n's Play on the journey, to its court's mission display.</summary>

@@ -9,20 +9,9 @@ using Xunit;
 // J16 Dialogs, J18 Energy and the music and sound switches (J17), through the example's scenes.
 public class MenuTests : GameTest
 {
-    static T Get<T>(string path) { return Host.Find(path).GetComponent<T>(); }
-    static string Text(string path) { return Get<Text>(path).text; }
     static MyAdsManager Ads { get { return Get<MyAdsManager>("AdsManager"); } }
-    static int Coins { get { return GlobalData.share.GetUserMoney(MoneyType.Coin); } }
 
     /// <summary>A returning player's Play: from the start screen to the main menu.</summary>
-    static void ToMenu()
-    {
-        PlayerPrefs.SetInt("New_Guide", 0);
-        Boot();
-        Tap("Canvas/Play");
-        Assert.Equal("Menu", Host.ActiveScene);
-    }
-
     static void ToJourney()
     {
         Boot();

@@ -13,7 +13,6 @@ public class ShootingTests : GameTest
     static SingleModeController C { get { return (SingleModeController)GameController.share; } }
     static GamePlayer P { get { return C._player; } }
     static Transform Ball { get { return Host.Find("Player(Clone)/Ball").transform; } }
-    static string Text(string path) { return Host.Find(path).GetComponent<Text>().text; }
 
     /// <summary>A returning player picks the mode on the single-player page; runs to the end of the countdown.</summary>
     static void Enter(string mode)
