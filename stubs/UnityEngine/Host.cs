@@ -29,7 +29,7 @@ namespace UnityEngine
         internal object wait;
         internal float until;
         internal int yieldFrame;
-        internal bool stopped, done, fixedStep;
+        internal bool stopped, done;
     }
 
     public static class Host
