@@ -38,7 +38,6 @@ namespace UnityEngine
         internal static readonly List<Transform> roots = new List<Transform>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
-        internal static readonly List<KeyValuePair<float, Object>> delayedDestroys = new List<KeyValuePair<float, Object>>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Rigidbody> bodies = new List<Rigidbody>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -168,7 +167,7 @@ namespace UnityEngine
         }
         static GameObject CloneTree(GameObject src, Dictionary<object, object> map, List<GameObject> made)
         {
-            var go = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+            var go = new GameObject(src.name) { tag = src.tag };
             go.activeSelfFlag = src.activeSelfFlag;
             made.Add(go);
             map[src] = go;
@@ -354,11 +353,8 @@ namespace UnityEngine
                 if (pendingAsync != null) pendingAsync.Advance();
                 foreach (var mb in behaviours.ToArray()) if (mb.live && mb.started) Send(mb, "LateUpdate");
                 Resume(true, false);
-                foreach (var d in delayedDestroys.ToArray())
-                    if (Time.time >= d.Key) { delayedDestroys.Remove(d); destroyQueue.Add(d.Value); }
                 foreach (var obj in destroyQueue.ToArray()) DestroyNow(obj);
                 destroyQueue.Clear();
-                Input.EndFrame();
             }
             finally { inFrame = false; }
             if (pendingScene != null) { var s = pendingScene; pendingScene = null; DoLoad(s); }
@@ -446,7 +442,7 @@ namespace UnityEngine
         {
             foreach (var root in roots.ToArray()) DestroyNow(root.gameObject);
             objects.Clear(); roots.Clear(); behaviours.Clear(); coroutines.Clear(); bodies.Clear();
-            destroyQueue.Clear(); delayedDestroys.Clear(); Animator.all.Clear();
+            destroyQueue.Clear(); Animator.all.Clear();
             DG.Tweening.DOTween.KillAll();
             pendingScene = null; pendingAsync = null; ActiveScene = "";
             resources.Clear();

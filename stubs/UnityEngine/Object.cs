@@ -26,11 +26,6 @@ namespace UnityEngine
         public override string ToString() { return name; }
 
         public static void Destroy(Object obj) { if (obj) Host.destroyQueue.Add(obj); }
-        public static void Destroy(Object obj, float t)
-        {
-            if (t <= 0) { Destroy(obj); return; }
-            Host.delayedDestroys.Add(new KeyValuePair<float, Object>(Time.time + t, obj));
-        }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -51,7 +46,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfFlag = true, keep, isPrefab;
         public string tag = "Untagged";
-        public int layer;
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 
@@ -175,12 +169,6 @@ namespace UnityEngine
             return Host.StartCoroutine(this, routine);
         }
         public void StopAllCoroutines() { Host.StopCoroutines(this); }
-        public void Invoke(string method, float time) { StartCoroutine(InvokeLater(method, time)); }
-        IEnumerator InvokeLater(string method, float time)
-        {
-            yield return new WaitForSeconds(time);
-            Host.Send(this, method);
-        }
     }
 
     public class Transform : Component, IEnumerable

@@ -35,7 +35,6 @@ namespace UnityEngine
             before = now; now = next;
             keys.Clear(); keys.UnionWith(nextKeys); nextKeys.Clear();
         }
-        internal static void EndFrame() { }
         internal static void Reset() { next = now = before = new Pointer(); nextKeys.Clear(); keys.Clear(); }
         public static Vector3 mousePosition { get { return now.position; } }
         public static bool GetMouseButton(int button) { return button == 0 && now.pressed; }
