@@ -98,7 +98,7 @@ public class ClassicScenePageManager : MonoBehaviour
         {
             Debug.Log("金币不足，无法入场");
 
-            _menuMgr.OpenSubPanel(_shopMenu);
+            _shopMenu.gameObject.SetActive(true);
             _shopPanelMgr.OpenPanel(_goldPanel);
 
             return;

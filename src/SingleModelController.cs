@@ -404,6 +404,12 @@ public class SingleModelController: GameController
 	public void Retry(int i)
 	{
 		GameSoundController.share.PlayJump(0);
+		// Without a level (a plain round or a mission) the round starts again in the same mode.
+		if (curLevel == null)
+		{
+			StartGame();
+			return;
+		}
 		GameObject go = GameObject.Instantiate(_levelStartPanelPrefab) as GameObject;
 		go.transform.SetParent(_canvas);
 		go.transform.SetAsLastSibling();

@@ -62,6 +62,9 @@ public class ClassicTests : GameTest
         Assert.NotNull(Host.Find("Canvas/Shop/Panel_Gold"));
         Assert.Null(Host.Find("Canvas/Classic_Match"));
         Tap("Canvas/Shop/Return");
+        Tap(Card); // again in the same visit
+        Assert.NotNull(Host.Find("Canvas/Shop/Panel_Gold"));
+        Tap("Canvas/Shop/Return");
         GlobalData.share.AddUserMoney(MoneyType.Coin, 30);
         Tap(Card);
         Assert.Null(Host.Find("Canvas/Shop"));

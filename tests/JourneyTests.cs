@@ -272,6 +272,15 @@ public class JourneyTests : GameTest
         Host.Frame();
         P.Shots = 2;
         ShootBase.EventOnFail(P.shootor);
+        // Retry plays the mission again from its count-down, and it fails again.
+        Tap("Canvas/MissionFailed/Retry");
+        Assert.False(Shown("MissionFailed"));
+        Assert.True(Shown("CountDown"));
+        Assert.Equal(0, P.Shots);
+        Assert.True(Host.RunUntil(() => !C.IsTimeOut(), 4));
+        Assert.Same(Task.all[3], GameManager.share.currentTask);
+        P.Shots = 2;
+        ShootBase.EventOnFail(P.shootor);
         Tap("Canvas/MissionFailed/Skip");
         Assert.Equal("S1", Host.ActiveScene);
         GlobalData.share.AddUserMoney(MoneyType.Coin, 150);

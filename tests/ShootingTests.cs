@@ -276,7 +276,7 @@ public class ShootingTests : GameTest
     }
 
     [Fact]
-    public void PauseStopsTheClockUntilContinue()
+    public void PauseStopsTheClockUntilContinueAndReplayStartsTheRoundAgain()
     {
         Enter("TimeAttack");
         Tap("Canvas/HUD/Pause");
@@ -291,6 +291,18 @@ public class ShootingTests : GameTest
         Assert.Null(Host.Find("Canvas/Pause"));
         Host.Run(2);
         Assert.Equal(int.Parse(left) - 2, int.Parse(Text("Canvas/HUD/TimePanel/Time")));
+        Shoot(Perfect);
+        // With no level, Replay restarts the round: the count-down, the clock full and running.
+        Tap("Canvas/HUD/Pause");
+        Tap("Canvas/Pause/Replay");
+        Assert.Null(Host.Find("Canvas/LevelDetail(Clone)"));
+        Assert.NotNull(Host.Find("Canvas/CountDown"));
+        Assert.Equal("60", Text("Canvas/HUD/TimePanel/Time"));
+        Assert.Equal(0, P.Score);
+        Assert.True(Host.RunUntil(() => !C.IsTimeOut(), 4));
+        Host.Run(2.1f);
+        Assert.Equal("58", Text("Canvas/HUD/TimePanel/Time"));
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
