@@ -26,26 +26,35 @@ public static partial class Scenes
         Dialogs(canvas, main);
     }
 
-    /// <summary>The rate dialog (its Rate shows a thank-you message) and the exit confirmation.</summary>
+    /// <summary>The rate dialog, whose Rate thanks in a message, and Exit's confirmation: each message
+    /// and confirmation is made anew from its prefab, as each removes itself after use.</summary>
     static void Dialogs(Transform canvas, Transform main)
     {
         var rate = RateDialog(canvas);
-        var rateBtn = rate.transform.Find("Rate").GetComponent<Button>();
         Btn(main, "RateUs", rate.gameObject, "SetActive", true);
+        var message = Host.Prefab("MessageDialog", p =>
+        {
+            var m = p.AddComponent<MessageDialog>();
+            m.dialog = Picture(p.transform, "Dialog", "message_box");
+            m.dialog.transform.localPosition = new Vector3(0, -1200, 0);
+            m.message = Label(m.dialog.transform, "Message");
+        }).GetComponent<MessageDialog>();
+        rate.transform.Find("Rate").GetComponent<Button>().onClick.AddListener(() =>
+            Object.Instantiate(message, canvas).SetContent("Thanks for rating!"));
 
-        var message = Go("MessageDialog", canvas).AddComponent<MessageDialog>();
-        message.gameObject.SetActive(false);
-        message.dialog = Picture(message.transform, "Dialog", "message_box");
-        message.dialog.transform.localPosition = new Vector3(0, -1200, 0);
-        message.message = Label(message.dialog.transform, "Message", "Thanks for rating!");
-        rateBtn.onClick.AddPersistentListener(message.gameObject, "SetActive", true);
-
-        var confirm = Go("ConfirmDialog", canvas).AddComponent<ConfirmDialog>();
-        confirm.gameObject.SetActive(false);
-        confirm._content = Label(confirm.transform, "Content", "Quit the game?");
-        Btn(confirm.transform, "Confirm", confirm, "ConfirmCallback").onClick.AddListener(() => GameSDKManager.share.ExitGame());
-        Btn(confirm.transform, "Cancel", confirm, "CancelCallBack");
-        Btn(main, "Exit", confirm.gameObject, "SetActive", true);
+        var confirm = Host.Prefab("ConfirmDialog", p =>
+        {
+            var d = p.AddComponent<ConfirmDialog>();
+            d._content = Label(p.transform, "Content");
+            Btn(p.transform, "Confirm", d, "ConfirmCallback");
+            Btn(p.transform, "Cancel", d, "CancelCallBack");
+        }).GetComponent<ConfirmDialog>();
+        Btn(main, "Exit", null, null).onClick.AddListener(() =>
+        {
+            var dialog = Object.Instantiate(confirm, canvas);
+            dialog.SetContent("Quit the game?");
+            dialog.AddConfirmListener(go => GameSDKManager.share.ExitGame());
+        });
     }
 
     /// <summary>The rate dialog, hidden: Rate and Close.</summary>

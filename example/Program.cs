@@ -1,5 +1,6 @@
 // The host's part: registers every scene's builder, loads "Global", and plays the typed commands
-// read from standard input (tap, swipe, drag, key, wait, show, quit), printing what it did.
+// read from standard input (tap, swipe, drag, key, wait, show, quit), printing what it did and what
+// the game asked of the platform (store pages, ads), and ending when the game quits.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -20,8 +21,29 @@ public static class Program
             line = line.Trim();
             if (line.Length == 0 || line.StartsWith("#")) continue;
             Console.WriteLine("> " + line);
-            if (!Play(line.Split(' ', StringSplitOptions.RemoveEmptyEntries))) break;
+            if (!Play(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)) || !Platform()) break;
         }
+    }
+
+    static int urls, interstitials, videos;
+    static MyAdsManager ads;
+
+    /// <summary>Acts as a device on what the game asked of the platform since the last command: prints
+    /// the pages opened and the ads played, and on a quit prints it and returns false.</summary>
+    static bool Platform()
+    {
+        for (; urls < Host.OpenedUrls.Count; urls++) Console.WriteLine("  opened " + Host.OpenedUrls[urls]);
+        // Each scene has its own ad manager; one gone with its scene still holds what it played.
+        foreach (var manager in new[] { ads, UnityEngine.Object.FindObjectOfType<MyAdsManager>() })
+        {
+            if (!ReferenceEquals(manager, ads)) { ads = manager; interstitials = videos = 0; }
+            if (ReferenceEquals(ads, null)) continue;
+            for (; interstitials < ads.interstitialsPlayed; interstitials++) Console.WriteLine("  interstitial shown");
+            for (; videos < ads.rewardedVideosPlayed; videos++) Console.WriteLine("  rewarded video watched");
+        }
+        if (Host.QuitCount == 0) return true;
+        Console.WriteLine("  quit");
+        return false;
     }
 
     static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

@@ -249,33 +249,42 @@ public class MenuTests : GameTest
     {
         ToMenu();
         Tap("Canvas/Panel_Main/RateUs");
-        Tap("Canvas/RateDialog/Rate");
+        for (int i = 1; i <= 2; i++)
+        {
+            // Each Rate thanks in a fresh message that slides in and goes about a second later.
+            Tap("Canvas/RateDialog/Rate");
+            Assert.Equal(i, Host.OpenedUrls.Count);
+            Assert.Equal("Thanks for rating!", Text("Canvas/MessageDialog(Clone)/Dialog/Message"));
+            var message = Host.Find("Canvas/MessageDialog(Clone)/Dialog").transform;
+            Assert.NotEqual(0, message.localPosition.y);
+            Host.Run(0.5f);
+            Assert.Equal(0, message.localPosition.y);
+            Host.Run(0.8f);
+            Assert.True(Host.Find("Canvas/MessageDialog(Clone)") != null);
+            Host.Run(0.3f);
+            Assert.Null(Host.Find("Canvas/MessageDialog(Clone)"));
+        }
         Assert.True(GlobalData.share.IsRate);
         Assert.Contains("rate_dialog rate=from_dialog", Host.AnalyticsEvents);
-        Assert.Single(Host.OpenedUrls);
-        var message = Host.Find("Canvas/MessageDialog/Dialog").transform;
-        Assert.NotEqual(0, message.localPosition.y);
-        Host.Run(0.5f);
-        Assert.Equal(0, message.localPosition.y);
-        Host.Run(0.8f);
-        Assert.True(Host.Find("Canvas/MessageDialog") != null);
-        Host.Run(0.3f);
-        Assert.Null(Host.Find("Canvas/MessageDialog"));
         Tap("Canvas/RateDialog/Close");
         Assert.Null(Host.Find("Canvas/RateDialog"));
 
+        for (int i = 0; i < 2; i++)
+        {
+            // Each Exit asks in a fresh dialog; Cancel closes and removes it.
+            Tap("Canvas/Panel_Main/Exit");
+            var dialog = Get<ConfirmDialog>("Canvas/ConfirmDialog(Clone)");
+            Assert.Equal("Quit the game?", dialog._content.text);
+            GameObject cancelled = null;
+            dialog.AddCancelListener(go => cancelled = go);
+            Tap("Canvas/ConfirmDialog(Clone)/Cancel");
+            Assert.Same(dialog.gameObject, cancelled);
+            Assert.True(dialog == null);
+        }
+        Assert.Equal(0, Host.QuitCount);
         Tap("Canvas/Panel_Main/Exit");
-        var dialog = Get<ConfirmDialog>("Canvas/ConfirmDialog");
-        Assert.Equal("Quit the game?", dialog._content.text);
-        GameObject confirmed = null, cancelled = null;
-        dialog.AddConfirmListener(go => confirmed = go);
-        dialog.AddCancelListener(go => cancelled = go);
-        Tap("Canvas/ConfirmDialog/Confirm");
-        Assert.Same(dialog.gameObject, confirmed);
+        Tap("Canvas/ConfirmDialog(Clone)/Confirm");
         Assert.Equal(1, Host.QuitCount);
-        Tap("Canvas/ConfirmDialog/Cancel");
-        Assert.Same(dialog.gameObject, cancelled);
-        Assert.True(dialog == null);
         Assert.Empty(Host.Errors);
     }
 
