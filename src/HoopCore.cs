@@ -65,9 +65,9 @@ public class HoopCore : MonoBehaviour {
         _scorePercent = p1;
         _ballPercent = p2;
         _timePercent = p3;
-        // Score share is split evenly across three score tiers; integer division drops the
-        // remainder, e.g. p1=50 gives 16,16,16 and the sum falls short of 100.
-        _probs = new int[] { p1 / 3, p1 / 3, p1 / 3, p2, p3 };
+        // Score share is split across three score tiers, the last taking the remainder, e.g.
+        // p1=50 gives 16,16,18, so the five still add up to p1+p2+p3.
+        _probs = new int[] { p1 / 3, p1 / 3, p1 - p1 / 3 * 2, p2, p3 };
     }
 
     /// <summary>

@@ -84,8 +84,8 @@ public class RewardCore : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Reactivated every frame, so hiding it elsewhere lasts at most one frame.
-        rewardEntry.SetActive(true);
+        // Shown until all of today's video rewards are taken.
+        rewardEntry.SetActive(!isGetAllTodayReward());
     }
 
 
