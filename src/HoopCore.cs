@@ -197,10 +197,10 @@ public class HoopCore : MonoBehaviour {
         _isShowing = false;
         EventBonusShow( false );
 
-        Color tmp1 = _hoopEdge.color;
-        Color tmp2 = _bonusImage.color;
-        _hoopEdge.color = new Color( tmp1.r, tmp1.g, tmp1.b, 0f );
-        _bonusImage.color = new Color( tmp2.r, tmp2.g, tmp2.b, 0f );
+        Color edgeColor = _hoopEdge.color;
+        Color bonusColor = _bonusImage.color;
+        _hoopEdge.color = new Color( edgeColor.r, edgeColor.g, edgeColor.b, 0f );
+        _bonusImage.color = new Color( bonusColor.r, bonusColor.g, bonusColor.b, 0f );
 
         // Clearing the type and value keeps a shot after hiding from claiming the old bonus.
         _bonusType = HoopBonusType.NONE;

@@ -66,11 +66,11 @@ public class JourneyPanel : MonoBehaviour {
         // 指示游戏进度
         int cur = GlobalData.share.GetCurrentJourneyLevel();
         // Page number holding the current level, counting from 1.
-        int tmpCount = cur / 29 + ( cur % 29 == 0 ? 0 : 1 );
-        int ind = tmpCount - 1;
+        int curPage = cur / 29 + ( cur % 29 == 0 ? 0 : 1 );
+        int ind = curPage - 1;
 
         bool showAni = false;
-        Vector3 tmpPos = Vector3.zero;
+        Vector3 fromPos = Vector3.zero;
 
         int last = GameManager.share.fromLevel;
         // Just came from finishing the previous level, so the marker slides from that button to
@@ -79,17 +79,17 @@ public class JourneyPanel : MonoBehaviour {
         {
             showAni = true;
             
-            int tmp1 = last / 29 + ( last % 29 == 0 ? 0 : 1 );
-            int tmp2 = ( last != 0 ) ? ( cur - 1 ) : 1;
+            int lastPage = last / 29 + ( last % 29 == 0 ? 0 : 1 );
+            int lastLevel = ( last != 0 ) ? ( cur - 1 ) : 1;
 
-            int ind1 = tmp1 - 1;
+            int lastInd = lastPage - 1;
 
             // Throws KeyNotFoundException if no button was registered for that level.
-            LevelButton curLb1 = _levelButtonList[tmp2];
-            tmpPos = curLb1.transform.localPosition + new Vector3( 0f, 90f, 0f );
+            LevelButton lastLb = _levelButtonList[lastLevel];
+            fromPos = lastLb.transform.localPosition + new Vector3( 0f, 90f, 0f );
             // Pages are 1920 units tall; each page's offset is added to convert button position
             // into content space.
-            tmpPos.y += ind1 * 1920 + 100;
+            fromPos.y += lastInd * 1920 + 100;
         }
 
         LevelButton curLb = _levelButtonList[cur];
@@ -102,7 +102,7 @@ public class JourneyPanel : MonoBehaviour {
             if( last == 0 )
             {
                 showAni = true;
-                tmpPos = pos;
+                fromPos = pos;
                 duration = 0f;
             }
             
@@ -110,7 +110,7 @@ public class JourneyPanel : MonoBehaviour {
             {
                 // The mask blocks input until the marker finishes moving.
                 maskPanel.SetActive( true );
-                currentTag.transform.localPosition = tmpPos;
+                currentTag.transform.localPosition = fromPos;
                 currentTag.transform.DOLocalMove( pos, duration ).OnComplete( () => {
                     currentTag.transform.DOBlendableLocalMoveBy( new Vector3( 0f, 10f, 0f ), 0.5f ).SetLoops( -1, LoopType.Yoyo );
                     maskPanel.SetActive( false );

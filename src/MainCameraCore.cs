@@ -250,8 +250,8 @@ public class MainCameraCore : MonoBehaviour
         _reset = false;
         var ballPos = new Vector3(0, 0, _ball.localPosition.z);
         var ballEndPos = ballPos + _deltaPos;
-        var posWorldd = _ball.parent.TransformPoint(ballEndPos);
-        OnCameraPosChange(posWorldd);
+        var posWorld = _ball.parent.TransformPoint(ballEndPos);
+        OnCameraPosChange(posWorld);
         share.reset();
     }
 }

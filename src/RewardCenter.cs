@@ -201,15 +201,15 @@ public class RewardCenter: MonoBehaviour
     {
         if (type == MoneyType.Cash)
         {
-            StartCoroutine(RecharSuccess(_cashPrefab));
+            StartCoroutine(RechargeSuccess(_cashPrefab));
         }
         else
         {
-            StartCoroutine(RecharSuccess(_coinPrefab));
+            StartCoroutine(RechargeSuccess(_coinPrefab));
         }
     }
 
-    private IEnumerator RecharSuccess(GameObject prefab)
+    private IEnumerator RechargeSuccess(GameObject prefab)
     {
 
         // 50 icons, spawned one per frame, so the effect takes about 50 frames to finish spawning.

@@ -156,12 +156,12 @@ public class ShootTest : ShootBase {
             Vector3 targetDir = _hit.point;
             targetDir = _currentBall.transform.InverseTransformPoint(targetDir);
             targetDir.y = 0;
-            Vector3 nomalized = targetDir;
-            nomalized.Normalize();
+            Vector3 normalized = targetDir;
+            normalized.Normalize();
 
             // Converts the ground-plane hit direction into a yaw where 0 is straight ahead (+z);
             // for example, a hit at local (1,0,1) gives 90 - 45 = 45 degrees.
-            float dir = 90f - Mathf.Atan2(nomalized.z, nomalized.x) * 180 / Mathf.PI;
+            float dir = 90f - Mathf.Atan2(normalized.z, normalized.x) * 180 / Mathf.PI;
             dir += _currentBall.transform.localRotation.eulerAngles.y;
 
             Quaternion newQuaternion = Quaternion.Euler(new Vector3(-delta * _rotateVerticalDeg, dir, 0));

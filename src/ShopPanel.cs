@@ -91,11 +91,11 @@ public class ShopPanel : MonoBehaviour
         GameSoundController.share.PlayGetCoins();
         if (type == MoneyType.Cash)
         {
-            StartCoroutine(RecharSuccess(_cashPrefab));
+            StartCoroutine(RechargeSuccess(_cashPrefab));
         }
         else
         {
-            StartCoroutine(RecharSuccess(_coinPrefab));
+            StartCoroutine(RechargeSuccess(_coinPrefab));
         }
     }
 
@@ -103,7 +103,7 @@ public class ShopPanel : MonoBehaviour
     /// Spawns 50 icons, one per frame, across the screen width; each falls for 0.3–0.8 s and then
     /// destroys itself.
     /// </summary>
-    IEnumerator RecharSuccess(GameObject prefab)
+    IEnumerator RechargeSuccess(GameObject prefab)
     {
         int awardImgCount = 50;
         float posXRange = Screen.width / 2;

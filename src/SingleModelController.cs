@@ -629,8 +629,8 @@ public class SingleModelController: GameController
 	public override void GameOver()
 	{
 		// The best score is stored per single mode and only rises.
-		int tmpRecord = GlobalData.share.GetSingleRecord(_singleType);
-		if (_player.Score > tmpRecord)
+		int record = GlobalData.share.GetSingleRecord(_singleType);
+		if (_player.Score > record)
 		{
 			GlobalData.share.SingleRecordFlush(_singleType, _player.Score);
 		}
