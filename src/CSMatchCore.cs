@@ -306,8 +306,7 @@ public class CSMatchCore : MonoBehaviour
         {
             if (g.player1 == _player || g.player2 == _player)
             {
-                var group = g;
-                return group;
+                return g;
             }
         }
 

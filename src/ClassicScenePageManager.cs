@@ -51,7 +51,7 @@ public class ClassicScenePageManager : MonoBehaviour
         // Five scene pages, indexes 0 to 4 into the GlobalData fee, prize and time tables.
         for (var i = 0; i < 5; i++)
         {
-            var page = Instantiate(defPage) as GameObject;
+            var page = Instantiate(defPage);
             pageList.Add(page);
 
             var entryFee = GlobalData.share.GetClassicEntryFee(i);

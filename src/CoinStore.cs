@@ -21,7 +21,7 @@ public class CoinStore : MonoBehaviour
                 if (product.type != MoneyType.Coin)
                     continue;
 
-                var itemobject = Instantiate(_itemPrefab) as GameObject;
+                var itemobject = Instantiate(_itemPrefab);
                 itemobject.transform.SetParent(transform);
                 itemobject.transform.localPosition = Vector3.zero;
                 itemobject.transform.localScale = Vector3.one;

@@ -5,22 +5,22 @@ using UnityEngine.UI;
 
 public class ConfirmDialog : MonoBehaviour
 {
-    public UnityEngine.UI.Text _content;
+    public Text _content;
 
-	private Action<UnityEngine.GameObject> _confirmListener;
-    private Action<UnityEngine.GameObject> _cancelListener;
+	private Action<GameObject> _confirmListener;
+    private Action<GameObject> _cancelListener;
 
 	void OnDisable()
 	{
-		UnityEngine.Object.Destroy(this.gameObject);
+		Destroy(this.gameObject);
 	}
 	// Use this for initialization
 	void Start()
 	{
-		this.transform.localPosition = UnityEngine.Vector3.zero;
-		this.transform.localScale = UnityEngine.Vector3.one;
-		UnityEngine.RectTransform rect = this.gameObject.GetComponent<UnityEngine.RectTransform>();
-		rect.sizeDelta = new UnityEngine.Vector2(4, 4);
+		this.transform.localPosition = Vector3.zero;
+		this.transform.localScale = Vector3.one;
+		RectTransform rect = this.gameObject.GetComponent<RectTransform>();
+		rect.sizeDelta = new Vector2(4, 4);
 	}
 
 	public void SetContent(string desc)
@@ -28,12 +28,12 @@ public class ConfirmDialog : MonoBehaviour
 		this._content.text = desc;
 	}
 
-	public void AddConfirmListener(Action<UnityEngine.GameObject> listener)
+	public void AddConfirmListener(Action<GameObject> listener)
 	{
 		// Replaces any earlier listener; only one is kept.
 		this._confirmListener = listener;
 	}
-    public void AddCancelListener(Action<UnityEngine.GameObject> listener)
+    public void AddCancelListener(Action<GameObject> listener)
     {
         this._cancelListener = listener;
     }

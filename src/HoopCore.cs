@@ -8,10 +8,10 @@ using DG.Tweening;
 /// 篮筐
 /// </summary>
 public class HoopCore : MonoBehaviour {
+    public static HoopCore      share;
     /// <summary>
     /// Default no-op handler, so invoking the event never needs a null check.
     /// </summary>
-    public static HoopCore      share;
     public static System.Action<bool> EventBonusShow = ( isShow ) => {
     };
 

@@ -29,10 +29,7 @@ public class LevelProfile
     /// </summary>
     public LevelProfile GetClone()      //克隆
     {
-        var pro = new LevelProfile();
-        // MemberwiseClone replaces the instance made just above it, so only the copy's fields
-        // matter.
-        pro = (LevelProfile)MemberwiseClone();
+        var pro = (LevelProfile)MemberwiseClone();
         pro.levelId = -1;
         return pro;
     }

@@ -166,8 +166,7 @@ public class MainCameraCore : MonoBehaviour
         _dt += Time.fixedDeltaTime;
         Quaternion q = Quaternion.LookRotation(_ringTrans.position - transform.position);
         transform.rotation = Quaternion.Slerp(transform.rotation, q, Time.fixedDeltaTime * _moveSpeed);
-        Vector3 cameraEndPos = _cameraEndPos;
-        cameraEndPos= _ringTrans.parent.TransformPoint(cameraEndPos);
+        Vector3 cameraEndPos = _ringTrans.parent.TransformPoint(_cameraEndPos);
         var delta = cameraEndPos - _startPos;
         float x = Mathf.Lerp(0, delta.x, _curve.Evaluate(_dt));
         float y = Mathf.Lerp(0, delta.y, _movePath.Evaluate(_curve.Evaluate(_dt)));

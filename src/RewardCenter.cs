@@ -224,7 +224,7 @@ public class RewardCenter: MonoBehaviour
         {
 
 
-            GameObject imgAward = GameObject.Instantiate(prefab) as GameObject;
+            GameObject imgAward = GameObject.Instantiate(prefab);
             imgAward.transform.SetParent(this.transform, false);
 
             //初始化随机位置

@@ -121,7 +121,7 @@ public class ShopPanel : MonoBehaviour
             // DOMoveY takes a world position, so the target is just below the bottom of a
             // screen-space canvas.
             float targetY = -10f;
-            Tween tween = imgAward.GetComponent<Image>().rectTransform.DOMoveY(targetY, time).SetEase(Ease.InQuad).OnComplete(() =>
+            imgAward.GetComponent<Image>().rectTransform.DOMoveY(targetY, time).SetEase(Ease.InQuad).OnComplete(() =>
             {
                 Destroy(imgAward);
             });

@@ -43,10 +43,8 @@ public class SingleExtraUIManager : MonoBehaviour {
         // a single view grants the bonus only once.
         if (waitingForReward && myAdsManager.alreadyRewarded == 1)
         {
-          int theNumReward = numReward;
-          
           if(GameController.share != null) {
-            GameController.share.Relive(theNumReward, true);
+            GameController.share.Relive(numReward, true);
             // A direct cast throws, rather than giving null, when the controller is not a
             // SingleModelController.
             SingleModelController single = (SingleModelController)GameController.share;

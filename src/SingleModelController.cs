@@ -410,7 +410,7 @@ public class SingleModelController: GameController
 			StartGame();
 			return;
 		}
-		GameObject go = GameObject.Instantiate(_levelStartPanelPrefab) as GameObject;
+		GameObject go = GameObject.Instantiate(_levelStartPanelPrefab);
 		go.transform.SetParent(_canvas);
 		go.transform.SetAsLastSibling();
 		LevelDetailPanel panel = go.GetComponent<LevelDetailPanel>();
