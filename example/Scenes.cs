@@ -1,4 +1,4 @@
-// The host's part: each scene's objects built in code, as the editor laid them out (DESIGN §4).
+// The host's part: each scene's objects built in code, as the editor laid them out.
 // Sprites, clips and art are blank placeholders named after what they show.
 using System;
 using UnityEngine;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J1 Boot and J17 Player data, through the example's "Global" scene.
+// Boot and player data, through the example's "Global" scene.
 public class BootTests : GameTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J15 Championships, played from the menu's tournament cards through the bracket and the court with
+// Championships, played from the menu's tournament cards through the bracket and the court with
 // swipes; then the bracket's rules.
 public class ChampionshipTests : GameTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J14 Classic match, played through the menu's cards and the court with swipes; then its rules.
+// Classic match, played through the menu's cards and the court with swipes; then its rules.
 public class ClassicTests : GameTest
 {
     const string View = "Canvas/Panel_Classic/PageView", Card = View + "/ScenePage(Clone)";

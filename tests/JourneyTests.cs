@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J11 Journey, J12 Level play and result, J13 Missions, through the example's scenes; then the
+// Journey, level play and result, missions, through the example's scenes; then the
 // level and mission rules they rest on.
 public class JourneyTests : GameTest
 {

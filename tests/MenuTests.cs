@@ -5,8 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J2 Start screen, J3 Loading, J5 Main menu and panels, J6 Money bar and shop, J7 Reward center,
-// J16 Dialogs, J18 Energy and the music and sound switches (J17), through the example's scenes.
+// Start screen, loading, main menu and panels, money bar and shop, reward center, dialogs,
+// energy and the music and sound switches, through the example's scenes.
 public class MenuTests : GameTest
 {
     static MyAdsManager Ads { get { return Get<MyAdsManager>("AdsManager"); } }

@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J4 tutorial, J8 single-player menu, J9 single-player game, J10 shooting and camera, and the ball
-// half of J17, played with swipes in the example's courts; then the rules they rest on.
+// Tutorial, single-player menu, single-player game, shooting and camera, and the ball in use,
+// played with swipes in the example's courts; then the rules they rest on.
 public class ShootingTests : GameTest
 {
     // Swipe ends (from y 300, up the middle) at the free-throw spot: perfect, normal, off the board, past the board.
